@@ -105,6 +105,8 @@ public static class ConfigFileParser
 
 	public static void ParseCommandLines()
 	{
-		
+		foreach ( string line in Environment.GetCommandLineArgs() ) {
+			ProcessLine(line);
+		}
 	}
 } // class ConfigFileParser

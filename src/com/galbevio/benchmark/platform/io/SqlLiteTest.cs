@@ -71,7 +71,7 @@ namespace com.galbevio.benchmark.platform.io
 				double t = (double)stopWatch.ElapsedTicks / Stopwatch.Frequency * 1000;
 				
 				s1 = nRecords / t;
-				stopWatch.Start ();
+				stopWatch.Restart ();
 				i = 1999;
 				
 				for (int j = 0; j < nRecords; j++) {
@@ -90,7 +90,7 @@ namespace com.galbevio.benchmark.platform.io
 				// Each key runs two queries, hence twice nRecords.
 				s2 = nRecords * 2 / t;
 
-				stopWatch.Start ();
+				stopWatch.Restart ();
 				
 				long ji = long.MaxValue;
 				int js = 0;
@@ -115,7 +115,7 @@ namespace com.galbevio.benchmark.platform.io
 				// Two full scans of nRecords rows each.
 				s3 = nRecords * 2 / t;
 				
-				stopWatch.Start ();
+				stopWatch.Restart ();
 				i = 1999;
 				db.execSQL ("BEGIN TRANSACTION");
 				stmt = (db.compileStatement ("delete from TestIndex where i=?"));
