@@ -21,7 +21,7 @@ public static class Scenes
 
 	public static void Register()
 	{
-		Host.scenes["Start"] = () => BuildStart();
+		Host.scenes["Start"] = BuildStart;
 		Host.scenes["StartUWP"] = () => MainObject<OnLoadUWP>();
 		Host.scenes["LoadingMarooned"] = () => Loading<LoadingScript>("TextInfo", "TextInfo2");
 		Host.scenes["Marooned"] = BuildMarooned;
@@ -90,13 +90,12 @@ public static class Scenes
 		Add<Button>(name).onClick.AddListener(() => target.SendMessage(method));
 	}
 
-	static OnLoadStart BuildStart()
+	static void BuildStart()
 	{
 		OnLoadStart start = Build<OnLoadStart>(new string[] { "Text", "TextTitle", "TextButton", "TextExit" }, "ImageLogo");
 		Add<RawImage>("QRCodeImg");
 		Button("Button", start, "onClick");
 		Button("ButtonExit", start, "onClickExit");
-		return start;
 	}
 
 	static void BuildBenchmark()

@@ -529,11 +529,6 @@ namespace UnityEngine
 			return prefs.TryGetValue(key, out v) ? (string)v : string.Empty;
 		}
 
-		public static void SetString(string key, string value)
-		{
-			prefs[key] = value;
-		}
-
 		public static void Save()
 		{
 		}
@@ -541,7 +536,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		A,
 		C,
 		D,

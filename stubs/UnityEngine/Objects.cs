@@ -81,8 +81,6 @@ namespace UnityEngine
 			Host.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeInHierarchy
 		{
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -164,17 +162,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method of that name, private too, on each component that has it.
+		/// Calls the method of that name, private too, on each component that has it; an exception
+		/// is logged.
 		/// </summary>
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				if (m != null)
-				{
-					m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { value });
-				}
+				Host.Call(c, methodName, value);
 			}
 		}
 

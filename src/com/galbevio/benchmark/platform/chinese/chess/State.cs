@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace com.galbevio.benchmark.platform.chinese.chess
 {
@@ -178,21 +177,6 @@ namespace com.galbevio.benchmark.platform.chinese.chess
 				}
 			}
 			return score;
-		}
-
-		/// <summary>
-		/// The board as text, row 9 (black's back rank) first, '.' on an empty square.
-		/// </summary>
-		public override string ToString ()
-		{
-			StringBuilder text = new StringBuilder ();
-			for (int y = HEIGHT - 1; y >= 0; y--) {
-				for (int x = 0; x < WIDTH; x++) {
-					text.Append (board [x, y] == null ? "." : board [x, y].ToString ());
-				}
-				text.Append ('\n');
-			}
-			return text.ToString ();
 		}
 	}
 }
