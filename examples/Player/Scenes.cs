@@ -92,7 +92,7 @@ public static class Scenes
 
 	static void BuildStart()
 	{
-		OnLoadStart start = Build<OnLoadStart>(new string[] { "Text", "TextTitle", "TextButton", "TextExit" }, "ImageLogo");
+		OnLoadStart start = Build<OnLoadStart>(new string[] { "Text", "TextTitle", "TextButton", "TextExit" });
 		Add<RawImage>("QRCodeImg");
 		Button("Button", start, "onClick");
 		Button("ButtonExit", start, "onClickExit");
@@ -127,9 +127,9 @@ public static class Scenes
 	static Camera Cam(string name, bool enabled, Transform skyDome)
 	{
 		GameObject go = new GameObject(name) { tag = "MainCamera" };
-		Camera cam = go.GetComponent<Camera>() ?? go.AddComponent<Camera>();
+		Camera cam = go.AddComponent<Camera>();
 		cam.enabled = enabled;
-		(go.GetComponent<AudioListener>() ?? go.AddComponent<AudioListener>()).enabled = enabled;
+		go.AddComponent<AudioListener>().enabled = enabled;
 		if (skyDome != null)
 		{
 			CenterSkydome centre = go.AddComponent<CenterSkydome>();
