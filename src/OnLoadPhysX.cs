@@ -80,7 +80,7 @@ public class OnLoadPhysX : MonoBehaviour {
 		
 		text.text = BenchmarkID.getTestNameById(9);
 		yield return new WaitForSeconds(1);
-		bench.doBenchmark(9, string.Empty);
+		bench.saveScore(9, bench.doBenchmark(9, string.Empty));
 		imgProgress.fillAmount = 1;
 		// Scores are finalised before testFinish hands the file to the host and quits.
 		bench.finishTests();

@@ -361,5 +361,31 @@ public class LogicTests
 		Assert.False(Legal(s, 5, 1, 6, 1));
 		Play(s, 5, 1, 5, 2);
 		Assert.False(Legal(s, 5, 2, 5, 3));
+		// Advisor: one diagonal step inside the palace.
+		Assert.True(Legal(s, 3, 0, 4, 1));
+		Assert.False(Legal(s, 3, 0, 3, 1));
+		Play(s, 3, 0, 4, 1);
+		Play(s, 4, 1, 3, 2);
+		Assert.False(Legal(s, 3, 2, 2, 1));
+		// Chariot: along its lines up to the first piece, taking it only if it is the enemy's.
+		Assert.True(Legal(s, 8, 0, 8, 2));
+		Assert.False(Legal(s, 8, 0, 8, 3));
+		Assert.False(Legal(s, 8, 0, 8, 6));
+		Play(s, 1, 2, 1, 9);
+		Assert.True(Legal(s, 0, 9, 1, 9) && Legal(s, 0, 0, 0, 2));
+		Assert.False(Legal(s, 0, 9, 2, 9));
+	}
+
+	[Fact]
+	public void GeneralsFacingOnAnOpenFileCanTakeEachOther()
+	{
+		State s = new State();
+		Play(s, 4, 3, 4, 4);
+		Play(s, 4, 4, 4, 5);
+		Play(s, 4, 5, 4, 6);
+		Assert.False(Legal(s, 4, 0, 4, 9));
+		Play(s, 4, 6, 3, 6);
+		Assert.True(Legal(s, 4, 0, 4, 9) && Legal(s, 4, 9, 4, 0));
+		Assert.False(Legal(s, 4, 0, 4, 2));
 	}
 }

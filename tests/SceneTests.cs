@@ -392,7 +392,10 @@ public class SceneTests
 		Assert.Equal(BenchmarkID.getTestNameById(9), name.text);
 		bench.loadScore(scores);
 		Assert.Equal(300, bench.getScore(30));
-		Assert.Equal(300, bench.getScore(41));
+		int physics = bench.getScore(9);
+		Assert.True(physics > 0);
+		Assert.Equal(physics, bench.getScore(32));
+		Assert.Equal(300 + physics, bench.getScore(41));
 		bool android = platform == RuntimePlatform.Android;
 		Assert.Equal(android, printed.Contains("ImageProcessing1()") && printed.Contains("ImageProcessing2()"));
 		Assert.Equal(android, printed.Contains("SendUnityMessage(" + scores + ", 0)") && printed.Contains("FinishUnity()"));

@@ -12,9 +12,10 @@ namespace com.galbevio.benchmark.platform.securemessage
 		}
 
 		/// <summary>
-		/// Secures a message of about 4 KB of text until 2000 ms have passed and returns rounds per
-		/// second: each round encrypts it with AES, decrypts it, checks the text came back and
-		/// takes its HMACSHA256. A round trip that differs, or any exception, yields 0.
+		/// Secures a message of about 4 KB of text and opens it again until 2000 ms have passed and
+		/// returns messages per second: each message is encrypted with AES and signed with
+		/// HMACSHA256, then its signature is verified and it is decrypted. A signature or text that
+		/// differs, or any exception, yields 0.
 		/// </summary>
 		public double doTest()
 		{
@@ -41,6 +42,10 @@ namespace com.galbevio.benchmark.platform.securemessage
 						using (ICryptoTransform encryptor = aes.CreateEncryptor ()) {
 							cipher = encryptor.TransformFinalBlock (message, 0, message.Length);
 						}
+						byte[] signature = hmac.ComputeHash (cipher);
+						if (!CryptographicOperations.FixedTimeEquals (hmac.ComputeHash (cipher), signature)) {
+							return 0;
+						}
 						byte[] plain;
 						using (ICryptoTransform decryptor = aes.CreateDecryptor ()) {
 							plain = decryptor.TransformFinalBlock (cipher, 0, cipher.Length);
@@ -48,7 +53,6 @@ namespace com.galbevio.benchmark.platform.securemessage
 						if (Encoding.UTF8.GetString (plain) != text) {
 							return 0;
 						}
-						hmac.ComputeHash (message);
 						t = (double)countTimer.ElapsedTicks / Stopwatch.Frequency * 1000;
 						count++;
 					

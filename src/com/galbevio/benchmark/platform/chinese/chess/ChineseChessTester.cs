@@ -56,27 +56,31 @@ namespace com.galbevio.benchmark.platform.chinese.chess
 
 		/// <summary>
 		/// Plays one game from the given opening position, both sides searching searchDepth plies,
-		/// until a general is taken, a side has no move or maxPlies plies are played.
+		/// until a general is taken, a side has no move or maxPlies plies are played. Returns the
+		/// number of searches made.
 		/// </summary>
-		private void playGame(State opening)
+		private int playGame(State opening)
 		{
 			State state = new State(opening);
-			for (int ply = 0; ply < maxPlies; ply++) {
+			int ply = 0;
+			while (ply < maxPlies) {
 				bestMove = null;
 				search(state, searchDepth, -2 * win, 2 * win);
+				ply++;
 				if (bestMove == null) {
-					return;
+					break;
 				}
 				state.makeMove(bestMove);
 				if (bestMove.getCaptured() != null && bestMove.getCaptured().getK() == AbstractPiece.GENERAL) {
-					return;
+					break;
 				}
 			}
+			return ply;
 		}
 
 		/// <summary>
-		/// Plays whole games from the standard opening until 5000 ms have passed and returns games
-		/// per second. For example, 12 games in 6000 ms gives 2. Any exception yields 0.
+		/// Plays whole games from the standard opening until 5000 ms have passed and returns searches
+		/// per second. For example, 1200 searches in 6000 ms gives 200. Any exception yields 0.
 		/// </summary>
 		public virtual double doTest()
 		{
@@ -91,9 +95,8 @@ namespace com.galbevio.benchmark.platform.chinese.chess
 				countTimer.Start();
 				State opening = new State();
 				do {
-					playGame(opening);
+					count += playGame(opening);
 					t = (double)countTimer.ElapsedTicks / Stopwatch.Frequency * 1000;
-					count++;
 
 				} while (t < time_limit);
 				return count * (1000) / t;
