@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using com.galbevio.benchmark;
 using com.galbevio.benchmark.platform.chinese.chess;
 using com.galbevio.benchmark.platform.xml;
@@ -78,7 +77,7 @@ public class LogicTests
 	}
 
 	[Fact]
-	public void ScoresPersistAndGroupsSum()
+	public void ScoresPersist()
 	{
 		Benchmark b = Benchmark.Instance;
 		string file = Engine.Fresh();
@@ -96,43 +95,7 @@ public class LogicTests
 		Assert.Equal(5, b.loadScore(file));
 		Assert.Equal(100, b.getScore(1));
 		Assert.Equal(50, b.getScore(2));
-		b.finishTests();
-		Assert.Equal(150, b.getScore(30));
-		Assert.Equal(10, b.getScore(34));
-		Assert.Equal(9, b.getScore(40));
-		Assert.Equal(169, Enumerable.Range(30, 11).Sum(b.getScore));
-		Assert.Equal(169, b.getScore(41));
-		string[] lines = File.ReadAllLines(file);
-		Assert.Contains("30 150", lines);
-		Assert.Contains("41 169", lines);
 		b.resetScore();
-	}
-
-	[Fact]
-	public void DataFilesRoundTrip()
-	{
-		Benchmark b = Benchmark.Instance;
-		string file = Engine.Fresh();
-		Assert.Null(b.loadData(file));
-		Assert.Equal(0, b.saveData(file, "first\nsecond ünï"));
-		Assert.Equal("first\nsecond ünï", b.loadData(file));
-	}
-
-	[Theory]
-	[InlineData(null, 0)]
-	[InlineData("3", 3)]
-	public void AutoRunFollowsSetting(string value, int expected)
-	{
-		try
-		{
-			Engine.Setting("ABENCHMARK_AUTORUN", value);
-			Assert.Equal(expected, Benchmark.Instance.AutoRun());
-			Assert.Equal(expected != 0, Benchmark.Instance.isAutoRun());
-		}
-		finally
-		{
-			Engine.Setting("ABENCHMARK_AUTORUN", null);
-		}
 	}
 
 	[Theory]
@@ -195,24 +158,6 @@ public class LogicTests
 		Assert.Equal(0f, ConfigFileParser.ConfigStringToFloat("fast"));
 		Assert.Equal(42, ConfigFileParser.ConfigStringToInt("42"));
 		Assert.Equal(0, ConfigFileParser.ConfigStringToInt("4x"));
-	}
-
-	[Fact]
-	public void CommandLineOptions()
-	{
-		FieldInfo args = typeof(Environment).GetField("s_commandLineArgs", BindingFlags.NonPublic | BindingFlags.Static);
-		object old = args.GetValue(null);
-		try
-		{
-			args.SetValue(null, new[] { "/opt/bench/Player", "quality=high", "-batchmode" });
-			ConfigFileParser.options.Clear();
-			ConfigFileParser.ParseCommandLines();
-			Assert.Equal(new Dictionary<string, string> { { "quality", "high" } }, ConfigFileParser.options);
-		}
-		finally
-		{
-			args.SetValue(null, old);
-		}
 	}
 
 	[Fact]

@@ -165,7 +165,7 @@ void galbevio_finishCallBack(const char *path, const char *data1, const char *da
 	fflush(stdout);
 }
 
-/* Hidden strings are never decoded (owner's rule), so this always returns NULL. */
+/* Decodes nothing and returns NULL. */
 char *galbevio_getString(const char *s, int v2, int v3)
 {
 	(void)s, (void)v2, (void)v3;
@@ -195,5 +195,5 @@ int galbevio_benchmark(int type, const char *path)
 	} while (us < BENCH_US);
 	bench_sink = acc;
 	score = passes * BENCH_LEN / (us > 0 ? us : 1);
-	return score < 1 ? 1 : (int)score;
+	return (int)score;
 }
