@@ -265,6 +265,9 @@ public class SceneTests
 		Assert.False(Host.quit);
 		Engine.Frames(1);
 		Assert.True(Host.quit);
+		Host.LoadScene("LoadingGarden");
+		Host.LoadScene("Marooned");
+		Assert.Same(Engine.Find<MaroonedMain>("MaroonedMain"), MaroonedMain.Instance);
 	}
 
 	[Fact]

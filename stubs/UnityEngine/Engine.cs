@@ -55,10 +55,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			objects.Clear();
-			coroutines.Clear();
-			events.Clear();
-			loading = null;
+			Drop();
 			quit = false;
 			scene = null;
 			Time.time = Time.deltaTime = 0f;
@@ -111,14 +108,27 @@ namespace UnityEngine
 			{
 				beforeSceneChange();
 			}
-			objects.Clear();
-			coroutines.Clear();
-			events.Clear();
-			loading = null;
+			Drop();
 			scene = name;
 			fresh = true;
 			Debug.Log("Scene " + name);
 			scenes[name]();
+		}
+
+		/// <summary>
+		/// Destroys every object and its components, and drops every coroutine and event.
+		/// </summary>
+		static void Drop()
+		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
+			}
+			objects.Clear();
+			coroutines.Clear();
+			events.Clear();
+			loading = null;
 		}
 
 		internal static AsyncOperation RequestLoad(string name, float step)
@@ -159,16 +169,17 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			double now = clock.Elapsed.TotalSeconds;
+			double period = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : Time.fixedDeltaTime;
 			if (Application.targetFrameRate > 0 && Time.frameCount > 0)
 			{
-				double wait = lastFrame + 1.0 / Application.targetFrameRate - now;
-				if (wait > 0)
+				// Sleeps whole milliseconds while more than two are left, then yields until the frame is due.
+				while (now < lastFrame + period)
 				{
-					Thread.Sleep(TimeSpan.FromSeconds(wait));
+					Thread.Sleep(lastFrame + period - now > 0.002 ? 1 : 0);
 					now = clock.Elapsed.TotalSeconds;
 				}
 			}
-			Time.deltaTime = Time.frameCount == 0 ? 0f : (float)(now - lastFrame) * Time.timeScale;
+			Time.deltaTime = (float)(Time.frameCount == 0 ? period : now - lastFrame) * Time.timeScale;
 			lastFrame = now;
 			Time.time += Time.deltaTime;
 			Time.frameCount++;

@@ -9,11 +9,37 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		internal bool destroyed;
+
 		public virtual string name { get; set; }
+
+		/// <summary>
+		/// A destroyed object reads as null.
+		/// </summary>
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = (object)a == null || a.destroyed, bNull = (object)b == null || b.destroyed;
+			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
 
 		public static implicit operator bool(Object o)
 		{
-			return (object)o != null;
+			return o != null;
+		}
+
+		public override bool Equals(object other)
+		{
+			return base.Equals(other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
 		}
 
 		/// <summary>
