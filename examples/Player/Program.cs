@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The host's part: registers the scenes, loads the one named on the command line (Start by
-/// default), presses the button named after --press a second in, and runs frames until the
-/// program quits or has nothing left to wait for. Each scene's texts are printed as it ends.
+/// default), presses the button named after --press a second in, pauses the app a second in and
+/// resumes it a second later with --pause, and runs frames until the program quits or has nothing
+/// left to wait for. Each scene's texts are printed as it ends.
 /// </summary>
 public static class Program
 {
@@ -18,6 +19,11 @@ public static class Program
 		{
 			string button = args[press + 1];
 			Host.Schedule(1f, () => Scenes.Press(button));
+		}
+		if (Array.IndexOf(args, "--pause") >= 0)
+		{
+			Host.Schedule(1f, () => Host.Pause(true));
+			Host.Schedule(2f, () => Host.Pause(false));
 		}
 		Host.Run();
 		Scenes.PrintTexts();
