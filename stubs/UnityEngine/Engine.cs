@@ -172,7 +172,8 @@ namespace UnityEngine
 			double period = Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : Time.fixedDeltaTime;
 			if (Application.targetFrameRate > 0 && Time.frameCount > 0)
 			{
-				// Sleeps whole milliseconds while more than two are left, then yields until the frame is due.
+				// Sleeps a millisecond at a time while more than two are left, then yields until the
+				// frame is due.
 				while (now < lastFrame + period)
 				{
 					Thread.Sleep(lastFrame + period - now > 0.002 ? 1 : 0);
