@@ -34,7 +34,7 @@ public static class ConfigFileParser
 	{
 		float fTemp = 0.0f;
 		try {
-			fTemp = float.Parse(s);
+			fTemp = float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch (Exception) {
 			Debug.Log(" Unable to convert to float:" + s);

@@ -62,7 +62,7 @@ public class FlyingCam : MonoBehaviour
 	void Update ()
 	{
 		//if the c key is pressed...
-		if (Input.GetKeyDown(KeyCode.C)) {
+		if (Input.GetKeyDown(KeyCode.C) && fpsCam != null) {
 			//if flyingMode refers to the boolean, toggle off flyingCam, and turn on fpsWalkerCam
 			if (isFlying) {
 				//turn off this camera

@@ -513,7 +513,7 @@ public class GameController : MonoBehaviour
 			if (CalculatePath) {
 				NavMeshPath path = new NavMeshPath ();
 				if (!nm.CalculatePath (nm.destination, path) || path.corners.Length < 2) {
-					dictNav.Add (nm, null);
+					dictNav [nm] = null;
 					continue;
 				} else {
 					nd = new NavData (nm.destination, path);

@@ -26,12 +26,15 @@ public class SQLiteStatement
 	}
 
 	/// <summary>
-	/// Length is the UTF-16 char count, not a byte count, and the HGlobal copy is never freed here.
-	/// With a null destructor, SQLite treats the buffer as static and does not copy it.
+	/// Binds a NUL-terminated UTF-8 copy (length -1). The destructor -1 (SQLITE_TRANSIENT) makes
+	/// SQLite take its own copy, so ours is freed right away.
 	/// </summary>
 	public int bindString(int index, string key)
 	{
-		return sqlite3_bind_text(stmHandle, index, Marshal.StringToHGlobalAuto(key), key.Length, IntPtr.Zero);
+		IntPtr text = Marshal.StringToCoTaskMemUTF8(key);
+		int result = sqlite3_bind_text(stmHandle, index, text, -1, new IntPtr(-1));
+		Marshal.FreeCoTaskMem(text);
+		return result;
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using com.galbevio.benchmark;
@@ -74,6 +75,10 @@ public class LogicTests
 		Assert.Equal(Enumerable.Range(1, 300), sax.Select(p => p.getId()));
 		Assert.Equal("1|Lucy|Lee|248 High Street|Unit 27|75991|Madrid|Spain", Describe(sax[0]));
 		Assert.Equal(dom.Select(Describe), sax.Select(Describe));
+		Assert.True(new XmlTester().doDOMTest(1, 0) > 0);
+		Assert.True(new XmlTester().doDOMTest(0, 0) > 0);
+		Assert.DoesNotContain(Directory.GetFiles("/proc/self/fd"),
+			fd => (new FileInfo(fd).LinkTarget ?? "").EndsWith("/person_300_xml"));
 	}
 
 	[Fact]
@@ -155,6 +160,19 @@ public class LogicTests
 		Assert.True(ConfigFileParser.ConfigStringToBool("TRUE"));
 		Assert.False(ConfigFileParser.ConfigStringToBool("yes"));
 		Assert.Equal(2.5f, ConfigFileParser.ConfigStringToFloat("2.5"));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(2.5f, ConfigFileParser.ConfigStringToFloat("2.5"));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		Assert.Equal(0f, ConfigFileParser.ConfigStringToFloat("fast"));
 		Assert.Equal(42, ConfigFileParser.ConfigStringToInt("42"));
 		Assert.Equal(0, ConfigFileParser.ConfigStringToInt("4x"));
@@ -181,6 +199,12 @@ public class LogicTests
 			Assert.Equal(new byte[] { 1, 2 }, row["raw"]);
 			Assert.Null(row["missing"]);
 			Assert.Equal("x", table[1]["note"]);
+			SQLiteStatement stmt = db.compileStatement("insert into t (id, name) values (?, ?)");
+			stmt.bindLong(1, 3);
+			stmt.bindString(2, "Grüße");
+			stmt.execute();
+			stmt.close();
+			Assert.Equal("Grüße", db.query("select name from t where id = 3")[0]["name"]);
 		}
 		finally
 		{

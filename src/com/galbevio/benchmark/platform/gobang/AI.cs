@@ -404,7 +404,7 @@ namespace com.galbevio.benchmark.platform.gobang
                 }
                 else if (t - 4 >= 0 && cheesboard[i, t - 4] == null)
                 {
-                    temp = -5;
+                    temp = 1;
                     changeXY();
                 }
             }

@@ -102,6 +102,8 @@ namespace com.galbevio.benchmark.platform.xml {
             while (reader.Read()) {
                 switch (reader.NodeType) {
                     case XmlNodeType.Element:
+                        // Cleared at each start tag, so an empty element gives an empty field.
+                        txt = String.Empty;
                         if (reader.LocalName.Equals("person")) {
                             person = new PersonType();
                             // The id attribute is read without a namespace; if it is absent the id
@@ -112,8 +114,6 @@ namespace com.galbevio.benchmark.platform.xml {
                             }
                         }
                         break;
-                    // txt is never cleared, so an element with no text takes the text of the one
-                    // before it.
                     case XmlNodeType.Text:
                         txt = reader.Value;
                         break;
@@ -163,13 +163,13 @@ namespace com.galbevio.benchmark.platform.xml {
         }
 
         private void testDOM() {
-            Stream inputStream = getXmlFileStream();
+            using Stream inputStream = getXmlFileStream();
             DOMParser parser = new DOMParser();
             parser.parser(inputStream);
         }
 
         private void testSax() {
-            Stream inputStream = getXmlFileStream();
+            using Stream inputStream = getXmlFileStream();
             SaxParser parser = new SaxParser();
             parser.parser(inputStream);
         }
@@ -199,7 +199,8 @@ namespace com.galbevio.benchmark.platform.xml {
                         default:
                             return 0;
                     }
-                } catch {
+                } catch (Exception e) {
+                    DebugLog.logError(e.ToString());
                     return 0;
                 }
                 // Elapsed ticks are divided by the stopwatch frequency so the result is in
