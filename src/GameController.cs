@@ -303,8 +303,7 @@ public class GameController : MonoBehaviour
 
 		bench.loadScore (scorefile);
 		bench.resetScore ();
-		// Slot 24 receives this test's score.
-		bench.saveScore (24, scorei);
+		bench.saveScore (BenchmarkID.Marooned_3D, scorei);
 		bench.writeScore ();
 		yield return new WaitForEndOfFrame ();
 		int rTime = (int)(dtime * 1000);

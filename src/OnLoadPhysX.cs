@@ -60,7 +60,7 @@ public class OnLoadPhysX : MonoBehaviour {
 		// swallowed and the bar still advances.
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			text.text = BenchmarkID.getTestNameById(21);
+			text.text = BenchmarkID.getTestNameById(BenchmarkID.IMG_Fisheye);
 			yield return new WaitForSeconds(1);
 			try{
 				AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -68,7 +68,7 @@ public class OnLoadPhysX : MonoBehaviour {
 				jo.Call ("ImageProcessing1");
 			}catch{}
 			imgProgress.fillAmount = 0.33f;
-			text.text = BenchmarkID.getTestNameById(22);
+			text.text = BenchmarkID.getTestNameById(BenchmarkID.IMG_Blur);
 			yield return new WaitForSeconds(1);
 			try{
 				AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -78,9 +78,9 @@ public class OnLoadPhysX : MonoBehaviour {
 			imgProgress.fillAmount = 0.66f;
 		}
 		
-		text.text = BenchmarkID.getTestNameById(9);
+		text.text = BenchmarkID.getTestNameById(BenchmarkID.Physics_3D);
 		yield return new WaitForSeconds(1);
-		bench.saveScore(9, bench.doBenchmark(9, string.Empty));
+		bench.saveScore(BenchmarkID.Physics_3D, bench.doBenchmark(BenchmarkID.Physics_3D, string.Empty));
 		imgProgress.fillAmount = 1;
 		// Scores are finalised before testFinish hands the file to the host and quits.
 		bench.finishTests();

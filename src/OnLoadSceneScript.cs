@@ -188,8 +188,8 @@ public class OnLoadSceneScript : MonoBehaviour {
 		}
 
 		bench.loadScore(scorefile);
-		// Stored under id 23, which the start screen reads back as the Garden frame rate.
-		bench.saveScore(23, scorei);
+		// Stored under Garden_3D, which the start screen reads back as the Garden frame rate.
+		bench.saveScore(BenchmarkID.Garden_3D, scorei);
 		bench.writeScore();
 		
 		int rTime = (int)(realTime * 1000);

@@ -145,9 +145,9 @@ public class OnLoadStart : MonoBehaviour {
 		string lastStr = string.Empty;
 		string scorefile = Application.persistentDataPath + "/unity.data";
 		bench.loadScore(scorefile);
-		lastStr = BenchmarkID.getScoreNameById(41) + " : " + bench.getScore(41) + "\n\n";
+		lastStr = BenchmarkID.getScoreNameById(BenchmarkID.SID_ALL) + " : " + bench.getScore(BenchmarkID.SID_ALL) + "\n\n";
 		DebugLog.log (lastStr);
-		for(int i=30; i<41; i++)
+		for(int i=BenchmarkID.SID_MIN; i<BenchmarkID.SID_ALL; i++)
 		{
 			string str = BenchmarkID.getScoreNameById(i) + " : " + bench.getScore(i); 
 			lastStr += str + "\n";
@@ -204,8 +204,8 @@ public class OnLoadStart : MonoBehaviour {
 		bench.loadScore(scorefile);
 		// Scores are stored as FPS times 1000, so dividing by 1000 shows the frame rate, e.g.
 		// 29877 gives 29.88.
-		double fpsm = bench.getScore(24) / 1000.0;
-		double fpsg = bench.getScore(23) / 1000.0;
+		double fpsm = bench.getScore(BenchmarkID.Marooned_3D) / 1000.0;
+		double fpsg = bench.getScore(BenchmarkID.Garden_3D) / 1000.0;
 
 		string info = maroonedStr + " :\t" + fpsm.ToString("F") + " FPS\n" +
 				gardenStr + " :\t" + fpsg.ToString("F") + " FPS";

@@ -245,14 +245,14 @@ public class OnLoadUX : MonoBehaviour
 		bench.loadScore(scorefile);
 		// The order here sets the on-screen stages: ids 1-2 memory, 3-11 processor (6 is left for
 		// the user-experience stage), then the rest.
-		id = 1;
+		id = BenchmarkID.RAM_Speed;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 2;
+		id = BenchmarkID.RAM_Access;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
@@ -260,56 +260,56 @@ public class OnLoadUX : MonoBehaviour
 			yield break;
 		}
 		gotoCPU();
-		id = 3;
+		id = BenchmarkID.FFT;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 4;
+		id = BenchmarkID.GEMM;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 5;
+		id = BenchmarkID.MAP;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 7;
+		id = BenchmarkID.PNG_Decode;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, png, name))
 		{
 			yield break;
 		}
-		id = 8;
+		id = BenchmarkID.Physics_2D;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 9;
+		id = BenchmarkID.Physics_3D;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 10;
+		id = BenchmarkID.MultiThread;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 11;
+		id = BenchmarkID.MultiTask;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
@@ -317,90 +317,90 @@ public class OnLoadUX : MonoBehaviour
 			yield break;
 		}
 		gotoUX();
-		id = 6;
+		id = BenchmarkID.HASH;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 16;
+		id = BenchmarkID.Secure;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 14;
+		id = BenchmarkID.XML;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 15;
+		id = BenchmarkID.Json;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 12;
+		id = BenchmarkID.Storage;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, data, name))
 		{
 			yield break;
 		}
-		id = 25;
+		id = BenchmarkID.RandomIO;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, data, name))
 		{
 			yield break;
 		}
-		id = 13;
+		id = BenchmarkID.Database;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, data, name))
 		{
 			yield break;
 		}
-		id = 18;
+		id = BenchmarkID.Chess;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 17;
+		id = BenchmarkID.ChineseChess;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		// The result is ignored here, so a stop during this test only takes effect at the next
 		// check.
 		doTestItem(id, string.Empty, name);
-		id = 19;
+		id = BenchmarkID.Gobang;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, string.Empty, name))
 		{
 			yield break;
 		}
-		id = 21;
+		id = BenchmarkID.IMG_Fisheye;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, jpg, name))
 		{
 			yield break;
 		}
-		id = 22;
+		id = BenchmarkID.IMG_Blur;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, jpg, name))
 		{
 			yield break;
 		}
-		id = 20;
+		id = BenchmarkID.IMG_Decode;
 		name = showInfo(id);
 		yield return new WaitForSeconds(waitTime);
 		if (!doTestItem(id, jpg, name))

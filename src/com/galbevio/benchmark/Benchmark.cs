@@ -292,59 +292,59 @@ namespace com.galbevio.benchmark
 			int num2 = 0;
 			switch (type)
 			{
-			case 17:
+			case BenchmarkID.ChineseChess:
 			{
 				ChineseChessTester chineseChessTester = new ChineseChessTester();
 				num = chineseChessTester.doTest();
 				break;
 			}
-			case 19:
+			case BenchmarkID.Gobang:
 			{
 				GobangTester gobangTester = new GobangTester();
 				num = gobangTester.doTest();
 				break;
 			}
-			case 16:
+			case BenchmarkID.Secure:
 			{
 				BenchmarkSecure benchmarkSecure = new BenchmarkSecure();
 				num = benchmarkSecure.doTest();
 				break;
 			}
-			case 14:
+			case BenchmarkID.XML:
 			{
 				XmlTester xmlTester = new XmlTester();
 				num = xmlTester.doTest();
 				break;
 			}
-			case 15:
+			case BenchmarkID.Json:
 			{
 				JsonTester jsonTester = new JsonTester();
 				num = jsonTester.doTest();
 				break;
 			}
-			case 13:
+			case BenchmarkID.Database:
 			{
 				SqlLiteTest sqlLiteTest = new SqlLiteTest(path);
 				num = sqlLiteTest.doTest();
 				break;
 			}
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-			case 5:
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
-			case 12:
-			case 18:
-			case 20:
-			case 21:
-			case 22:
-			case 25:
+			case BenchmarkID.RAM_Speed:
+			case BenchmarkID.RAM_Access:
+			case BenchmarkID.FFT:
+			case BenchmarkID.GEMM:
+			case BenchmarkID.MAP:
+			case BenchmarkID.HASH:
+			case BenchmarkID.PNG_Decode:
+			case BenchmarkID.Physics_2D:
+			case BenchmarkID.Physics_3D:
+			case BenchmarkID.MultiThread:
+			case BenchmarkID.MultiTask:
+			case BenchmarkID.Storage:
+			case BenchmarkID.Chess:
+			case BenchmarkID.IMG_Decode:
+			case BenchmarkID.IMG_Fisheye:
+			case BenchmarkID.IMG_Blur:
+			case BenchmarkID.RandomIO:
 			{
 				IntPtr path2 = Marshal.StringToHGlobalAuto(path);
 				num2 = galbevio_benchmark(type, path2);

@@ -112,40 +112,40 @@ namespace com.galbevio.benchmark
 			string result = string.Empty;
 			switch (id)
 			{
-			case 30:
+			case SID_RAM:
 				result = MultiLanguage.Language.getString("SID_RAM");
 				break;
-			case 31:
+			case SID_CPU_MATH:
 				result = MultiLanguage.Language.getString("SID_CPU_MATH");
 				break;
-			case 32:
+			case SID_CPU_APP:
 				result = MultiLanguage.Language.getString("SID_CPU_APP");
 				break;
-			case 33:
+			case SID_CPU_MULTI:
 				result = MultiLanguage.Language.getString("SID_CPU_MULTI");
 				break;
-			case 34:
+			case SID_UX_SEC:
 				result = MultiLanguage.Language.getString("SID_UX_SEC");
 				break;
-			case 35:
+			case SID_UX_DATA:
 				result = MultiLanguage.Language.getString("SID_UX_DATA");
 				break;
-			case 36:
+			case SID_UX_GAME:
 				result = MultiLanguage.Language.getString("SID_UX_GAME");
 				break;
-			case 37:
+			case SID_UX_IMG:
 				result = MultiLanguage.Language.getString("SID_UX_IMG");
 				break;
-			case 38:
+			case SID_UX_IO:
 				result = MultiLanguage.Language.getString("SID_UX_IO");
 				break;
-			case 39:
+			case SID_3D_GARDEN:
 				result = MultiLanguage.Language.getString("SID_3D_GARDEN");
 				break;
-			case 40:
+			case SID_3D_MAROONED:
 				result = MultiLanguage.Language.getString("SID_3D_MAROONED");
 				break;
-			case 41:
+			case SID_ALL:
 				result = MultiLanguage.Language.getString("SID_ALL");
 				break;
 			}
@@ -160,73 +160,73 @@ namespace com.galbevio.benchmark
 			string result = string.Empty;
 			switch (id)
 			{
-			case 3:
+			case FFT:
 				result = MultiLanguage.Language.getString("BID_FFT");
 				break;
-			case 4:
+			case GEMM:
 				result = MultiLanguage.Language.getString("BID_GEMM");
 				break;
-			case 1:
+			case RAM_Speed:
 				result = MultiLanguage.Language.getString("BID_RAM_Speed");
 				break;
-			case 5:
+			case MAP:
 				result = MultiLanguage.Language.getString("BID_MAP");
 				break;
-			case 8:
+			case Physics_2D:
 				result = MultiLanguage.Language.getString("BID_2D_Physics");
 				break;
-			case 9:
+			case Physics_3D:
 				result = MultiLanguage.Language.getString("BID_3D_Physics");
 				break;
-			case 18:
+			case Chess:
 				result = MultiLanguage.Language.getString("BID_Chess");
 				break;
-			case 2:
+			case RAM_Access:
 				result = MultiLanguage.Language.getString("BID_RAM_Access");
 				break;
-			case 6:
+			case HASH:
 				result = MultiLanguage.Language.getString("BID_HASH");
 				break;
-			case 7:
+			case PNG_Decode:
 				result = MultiLanguage.Language.getString("BID_PNG_Decode");
 				break;
-			case 20:
+			case IMG_Decode:
 				result = MultiLanguage.Language.getString("BID_IMG_Decode");
 				break;
-			case 22:
+			case IMG_Blur:
 				result = MultiLanguage.Language.getString("BID_IMG_Blur");
 				break;
-			case 21:
+			case IMG_Fisheye:
 				result = MultiLanguage.Language.getString("BID_IMG_Fisheye");
 				break;
-			case 10:
+			case MultiThread:
 				result = MultiLanguage.Language.getString("BID_MultiThread");
 				break;
-			case 11:
+			case MultiTask:
 				result = MultiLanguage.Language.getString("BID_MultiTask");
 				break;
-			case 25:
+			case RandomIO:
 				result = MultiLanguage.Language.getString("BID_RandomIO");
 				break;
-			case 12:
+			case Storage:
 				result = MultiLanguage.Language.getString("BID_Storage");
 				break;
-			case 13:
+			case Database:
 				result = MultiLanguage.Language.getString("BID_Database");
 				break;
-			case 14:
+			case XML:
 				result = MultiLanguage.Language.getString("BID_XML");
 				break;
-			case 15:
+			case Json:
 				result = MultiLanguage.Language.getString("BID_Json");
 				break;
-			case 17:
+			case ChineseChess:
 				result = MultiLanguage.Language.getString("BID_ChineseChess");
 				break;
-			case 19:
+			case Gobang:
 				result = MultiLanguage.Language.getString("BID_Gobang");
 				break;
-			case 16:
+			case Secure:
 				result = MultiLanguage.Language.getString("BID_Secure");
 				break;
 			}
