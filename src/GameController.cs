@@ -409,8 +409,8 @@ public class GameController : MonoBehaviour
 	void quitApp ()
 	{
 		Application.targetFrameRate = 0;
-		// -2 is SleepTimeout.SystemSetting, undoing the -1 (NeverSleep) set while loading.
-		Screen.sleepTimeout = -2;
+		// Undoes the NeverSleep set while loading.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		int owidth = PlayerPrefs.GetInt ("scree_width", 0);
 		int oheight = PlayerPrefs.GetInt ("scree_height", 0);
 		Screen.SetResolution (owidth, oheight, true);

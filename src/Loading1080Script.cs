@@ -9,9 +9,9 @@ public class Loading1080Script : MonoBehaviour
 
 	void Awake ()
 	{
-		// 20 fps while loading, and -1 (NeverSleep) keeps the screen on.
+		// 20 fps while loading, and the screen stays on.
 		Application.targetFrameRate = 20;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Start ()
@@ -113,7 +113,7 @@ public class Loading1080Script : MonoBehaviour
 	void quitApp ()
 	{
 		Application.targetFrameRate = 0;
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Application.Quit ();
 
 	}

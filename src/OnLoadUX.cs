@@ -172,8 +172,7 @@ public class OnLoadUX : MonoBehaviour
 
 	private void quitApp()
 	{
-		// -2 is SleepTimeout.SystemSetting, which gives screen sleep back to the system.
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Application.targetFrameRate = 0;
 		Application.Quit();
 	}
@@ -201,7 +200,7 @@ public class OnLoadUX : MonoBehaviour
 	{
 		// The results scene gets a normal frame rate and the system sleep setting back.
 		Application.targetFrameRate = 20;
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Application.LoadLevelAsync("Start");
 	}
 
@@ -426,7 +425,7 @@ public class OnLoadUX : MonoBehaviour
 	private void gotoEmpty()
 	{
 		Application.targetFrameRate = 20;
-		Screen.sleepTimeout = -2;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Application.LoadLevel("Empty");
 	}
 }
