@@ -129,15 +129,15 @@ namespace com.galbevio.benchmark
 				{
 					// Expects names like "adreno (tm) 530". If the rest is not a bare number,
 					// Parse throws FormatException and the flag stays false.
-					string text = graphicsDeviceName.ToLower().Replace("adreno (tm) ", string.Empty);
+					string model = graphicsDeviceName.ToLower().Replace("adreno (tm) ", string.Empty);
 					try
 					{
-						int num = int.Parse(text);
-						if (num >= 500)
+						int modelNumber = int.Parse(model);
+						if (modelNumber >= 500)
 						{
 							_isLowShadow = true;
 						}
-						else if (num >= 400 && num < 500 && num != 405 && num != 418 && num != 420 && num != 430)
+						else if (modelNumber >= 400 && modelNumber < 500 && modelNumber != 405 && modelNumber != 418 && modelNumber != 420 && modelNumber != 430)
 						{
 							_isLowShadow = true;
 						}
@@ -151,16 +151,16 @@ namespace com.galbevio.benchmark
 					// The names are lowercased before " MP" is removed, so that replace never
 					// matches; a name like "mali-t760 mp8" fails to parse and leaves the flag
 					// false.
-					string text2 = graphicsDeviceName.ToLower().Replace("mali-t", string.Empty).Replace("mali-", string.Empty)
+					string model = graphicsDeviceName.ToLower().Replace("mali-t", string.Empty).Replace("mali-", string.Empty)
 						.Replace(" MP", string.Empty);
 					try
 					{
-						int num2 = int.Parse(text2);
-						if (num2 >= 800)
+						int modelNumber = int.Parse(model);
+						if (modelNumber >= 800)
 						{
 							_isLowShadow = true;
 						}
-						else if (num2 >= 700 && num2 < 800 && num2 != 760 && num2 != 720)
+						else if (modelNumber >= 700 && modelNumber < 800 && modelNumber != 760 && modelNumber != 720)
 						{
 							_isLowShadow = true;
 						}
@@ -180,32 +180,32 @@ namespace com.galbevio.benchmark
 		{
 			// Reads the companion files named with the suffixes "1" and "2", for example
 			// unity.data1 and unity.data2.
-			string info = loadData(path + "1");
+			string info1 = loadData(path + "1");
 			string info2 = loadData(path + "2");
 			// Each string is copied to unmanaged memory and freed right after the native call, so
 			// the library must not keep the pointers.
-			IntPtr path2 = Marshal.StringToHGlobalAuto(path);
-			IntPtr data = Marshal.StringToHGlobalAuto(info);
-			IntPtr data2 = Marshal.StringToHGlobalAuto(info2);
-			galbevio_finishCallBack(path2, data, data2);
-			Marshal.FreeHGlobal(path2);
-			Marshal.FreeHGlobal(data);
-			Marshal.FreeHGlobal(data2);
+			IntPtr pathPtr = Marshal.StringToHGlobalAuto(path);
+			IntPtr info1Ptr = Marshal.StringToHGlobalAuto(info1);
+			IntPtr info2Ptr = Marshal.StringToHGlobalAuto(info2);
+			galbevio_finishCallBack(pathPtr, info1Ptr, info2Ptr);
+			Marshal.FreeHGlobal(pathPtr);
+			Marshal.FreeHGlobal(info1Ptr);
+			Marshal.FreeHGlobal(info2Ptr);
 		}
 
 		public void onStartCallBack(string data)
 		{
-			IntPtr data2 = Marshal.StringToHGlobalAuto(data);
-			galbevio_startCallBack(data2);
-			Marshal.FreeHGlobal(data2);
+			IntPtr dataPtr = Marshal.StringToHGlobalAuto(data);
+			galbevio_startCallBack(dataPtr);
+			Marshal.FreeHGlobal(dataPtr);
 		}
 
 		public int loadScore(string path)
 		{
 			score_file = path;
-			IntPtr path2 = Marshal.StringToHGlobalAuto(score_file);
-			int result = galbevio_loadScores(path2);
-			Marshal.FreeHGlobal(path2);
+			IntPtr pathPtr = Marshal.StringToHGlobalAuto(score_file);
+			int result = galbevio_loadScores(pathPtr);
+			Marshal.FreeHGlobal(pathPtr);
 			return result;
 		}
 
@@ -222,9 +222,9 @@ namespace com.galbevio.benchmark
 
 		public void writeScore()
 		{
-			IntPtr path = Marshal.StringToHGlobalAuto(score_file);
-			galbevio_writeScores(path);
-			Marshal.FreeHGlobal(path);
+			IntPtr pathPtr = Marshal.StringToHGlobalAuto(score_file);
+			galbevio_writeScores(pathPtr);
+			Marshal.FreeHGlobal(pathPtr);
 		}
 
 		public void resetScore()
@@ -239,33 +239,33 @@ namespace com.galbevio.benchmark
 
 		public string getData(string info)
 		{
-			IntPtr intPtr = Marshal.StringToHGlobalAuto(info);
-			IntPtr intPtr2 = galbevio_getData(intPtr);
-			Marshal.FreeHGlobal(intPtr);
+			IntPtr infoPtr = Marshal.StringToHGlobalAuto(info);
+			IntPtr dataPtr = galbevio_getData(infoPtr);
+			Marshal.FreeHGlobal(infoPtr);
 			// The native buffer is copied into a managed string before galbevio_freeData releases
 			// it.
-			string result = Marshal.PtrToStringAuto(intPtr2);
-			galbevio_freeData(intPtr2);
+			string result = Marshal.PtrToStringAuto(dataPtr);
+			galbevio_freeData(dataPtr);
 			return result;
 		}
 
 		public int saveData(string path, string data)
 		{
-			IntPtr data2 = Marshal.StringToHGlobalAuto(data);
-			IntPtr path2 = Marshal.StringToHGlobalAuto(path);
-			int result = galbevio_saveData(path2, data2);
-			Marshal.FreeHGlobal(path2);
-			Marshal.FreeHGlobal(data2);
+			IntPtr dataPtr = Marshal.StringToHGlobalAuto(data);
+			IntPtr pathPtr = Marshal.StringToHGlobalAuto(path);
+			int result = galbevio_saveData(pathPtr, dataPtr);
+			Marshal.FreeHGlobal(pathPtr);
+			Marshal.FreeHGlobal(dataPtr);
 			return result;
 		}
 
 		public string loadData(string path)
 		{
-			IntPtr path2 = Marshal.StringToHGlobalAuto(path);
-			IntPtr intPtr = galbevio_loadData(path2);
-			Marshal.FreeHGlobal(path2);
-			string result = Marshal.PtrToStringAuto(intPtr);
-			galbevio_freeData(intPtr);
+			IntPtr pathPtr = Marshal.StringToHGlobalAuto(path);
+			IntPtr dataPtr = galbevio_loadData(pathPtr);
+			Marshal.FreeHGlobal(pathPtr);
+			string result = Marshal.PtrToStringAuto(dataPtr);
+			galbevio_freeData(dataPtr);
 			return result;
 		}
 
@@ -288,46 +288,28 @@ namespace com.galbevio.benchmark
 
 		public int doBenchmark(int type, string path)
 		{
-			double num = 0.0;
-			int num2 = 0;
+			double result = 0.0;
+			int score = 0;
 			switch (type)
 			{
 			case BenchmarkID.ChineseChess:
-			{
-				ChineseChessTester chineseChessTester = new ChineseChessTester();
-				num = chineseChessTester.doTest();
+				result = new ChineseChessTester().doTest();
 				break;
-			}
 			case BenchmarkID.Gobang:
-			{
-				GobangTester gobangTester = new GobangTester();
-				num = gobangTester.doTest();
+				result = new GobangTester().doTest();
 				break;
-			}
 			case BenchmarkID.Secure:
-			{
-				BenchmarkSecure benchmarkSecure = new BenchmarkSecure();
-				num = benchmarkSecure.doTest();
+				result = new BenchmarkSecure().doTest();
 				break;
-			}
 			case BenchmarkID.XML:
-			{
-				XmlTester xmlTester = new XmlTester();
-				num = xmlTester.doTest();
+				result = new XmlTester().doTest();
 				break;
-			}
 			case BenchmarkID.Json:
-			{
-				JsonTester jsonTester = new JsonTester();
-				num = jsonTester.doTest();
+				result = new JsonTester().doTest();
 				break;
-			}
 			case BenchmarkID.Database:
-			{
-				SqlLiteTest sqlLiteTest = new SqlLiteTest(path);
-				num = sqlLiteTest.doTest();
+				result = new SqlLiteTest(path).doTest();
 				break;
-			}
 			case BenchmarkID.RAM_Speed:
 			case BenchmarkID.RAM_Access:
 			case BenchmarkID.FFT:
@@ -346,23 +328,23 @@ namespace com.galbevio.benchmark
 			case BenchmarkID.IMG_Blur:
 			case BenchmarkID.RandomIO:
 			{
-				IntPtr path2 = Marshal.StringToHGlobalAuto(path);
-				num2 = galbevio_benchmark(type, path2);
-				Marshal.FreeHGlobal(path2);
+				IntPtr pathPtr = Marshal.StringToHGlobalAuto(path);
+				score = galbevio_benchmark(type, pathPtr);
+				Marshal.FreeHGlobal(pathPtr);
 				break;
 			}
 			default:
-				num2 = 0;
+				score = 0;
 				break;
 			}
 			// Managed tests return 0 from the native side, so their seconds-based result is scaled
 			// by 1000 and rounded. For example, 1.2345 gives 1235. A native result below 1 falls
 			// through to the same formula and becomes 0.
-			if (num2 < 1)
+			if (score < 1)
 			{
-				num2 = (int)(num * 1000.0 + 0.5);
+				score = (int)(result * 1000.0 + 0.5);
 			}
-			return num2;
+			return score;
 		}
 	}
 }
