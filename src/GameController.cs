@@ -278,7 +278,7 @@ public class GameController : MonoBehaviour
 		}
 
 		//adjust score
-		com.galbevio.benchmark.Benchmark bench = com.galbevio.benchmark.Benchmark.Instance;
+		Benchmark bench = Benchmark.Instance;
 		if (bench.isLowShadow ()) {
 			scorei = scorei * 94 / 100; 
 		}

@@ -20,7 +20,7 @@ public class HiddenSoundMgr : MonoBehaviour
 		
 			// The int overload excludes the maximum, so every child index is valid. At least one
 			// child with a SoundEvent is required.
-			int rand = (int)UnityEngine.Random.Range(0, transform.childCount);
+			int rand = UnityEngine.Random.Range(0, transform.childCount);
 			if(MaroonedMain.Instance.m_AudioOn)
 				transform.GetChild(rand).GetComponent<SoundEvent>().MakeSoundEvent();
 		}

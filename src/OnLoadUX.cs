@@ -97,7 +97,7 @@ public class OnLoadUX : MonoBehaviour
 		}
 		// The stop button is hidden, so forceStop stays false unless onStopClick is wired
 		// elsewhere.
-		GameObject.Find("ButtonStop").SetActive(value: false);
+		GameObject.Find("ButtonStop").SetActive(false);
 		initUI();
 		updateProgress();
 		StartCoroutine(doTest());
@@ -110,11 +110,11 @@ public class OnLoadUX : MonoBehaviour
 		// textInfo points at the label of the current stage; the goto methods clear it and then
 		// move it to the next stage's label.
 		textInfo = textInfoRAM;
-		objCPU.SetActive(value: false);
-		objUX.SetActive(value: false);
-		objokRAM.SetActive(value: false);
-		objokCPU.SetActive(value: false);
-		objokUX.SetActive(value: false);
+		objCPU.SetActive(false);
+		objUX.SetActive(false);
+		objokRAM.SetActive(false);
+		objokCPU.SetActive(false);
+		objokUX.SetActive(false);
 		textInfoRAM.text = string.Empty;
 		textInfoCPU.text = string.Empty;
 		textInfoUX.text = string.Empty;
@@ -124,9 +124,9 @@ public class OnLoadUX : MonoBehaviour
 	{
 		textProgress.color = color_cpu;
 		textProgress_1.color = color_cpu;
-		objokRAM.SetActive(value: true);
-		objRAM.SetActive(value: false);
-		objCPU.SetActive(value: true);
+		objokRAM.SetActive(true);
+		objRAM.SetActive(false);
+		objCPU.SetActive(true);
 		textInfo.text = string.Empty;
 		textInfo = textInfoCPU;
 	}
@@ -135,17 +135,17 @@ public class OnLoadUX : MonoBehaviour
 	{
 		textProgress.color = color_ux;
 		textProgress_1.color = color_ux;
-		objokCPU.SetActive(value: true);
-		objCPU.SetActive(value: false);
-		objUX.SetActive(value: true);
+		objokCPU.SetActive(true);
+		objCPU.SetActive(false);
+		objUX.SetActive(true);
 		textInfo.text = string.Empty;
 		textInfo = textInfoUX;
 	}
 
 	private void gotoFinish()
 	{
-		objokUX.SetActive(value: true);
-		objUX.SetActive(value: false);
+		objokUX.SetActive(true);
+		objUX.SetActive(false);
 		textInfo.text = string.Empty;
 	}
 
@@ -185,10 +185,9 @@ public class OnLoadUX : MonoBehaviour
 
 	private string showInfo(int id)
 	{
-		string testNameById = BenchmarkID.getTestNameById(id);
-		string text = testNameById;
-		textInfo.text = text;
-		return testNameById;
+		string name = BenchmarkID.getTestNameById(id);
+		textInfo.text = name;
+		return name;
 	}
 
 	private void showInfo(string info)

@@ -14,7 +14,7 @@ public class Rotating : MonoBehaviour
 		if (rt != null)
 		{
 			// Spins clockwise at 240 degrees a second, independent of the frame rate.
-			rt.Rotate(0f, 0f, (0f - Time.deltaTime) * 240f);
+			rt.Rotate(0f, 0f, -Time.deltaTime * 240f);
 		}
 	}
 }

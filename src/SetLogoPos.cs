@@ -7,10 +7,9 @@ public class SetLogoPos : MonoBehaviour
 	{
 		int width = Screen.width;
 		int height = Screen.height;
-		GameObject gameObject = GameObject.Find("ImageLogo");
-		Image component = gameObject.GetComponent<Image>();
+		Image logo = GameObject.Find("ImageLogo").GetComponent<Image>();
 		// Puts the logo centre 60 pixels in from the bottom-right corner, assuming a centre
 		// anchor. For example, on 1080x1920 it goes to (480, -900).
-		component.rectTransform.anchoredPosition = new Vector2(width / 2 - 60, 60 - height / 2);
+		logo.rectTransform.anchoredPosition = new Vector2(width / 2 - 60, 60 - height / 2);
 	}
 }
